@@ -65,13 +65,17 @@ namespace Welvovia.WebServices
         }
 
         /// <summary>
-        /// Only failures are handled here; a successful reply is received but not shown anywhere.
+        /// A successful reply is shown in a message box, a line a stop.
         /// </summary>
         void TrainTimeWS_getDetailInfoByTrainCodeCompleted(object sender, getDetailInfoByTrainCodeCompletedEventArgs e)
         {
             if (e.Error != null)
             {
                 MessageBox.Show("请检查数据连接!", "系统提示", MessageBoxButton.OK);
+            }
+            else
+            {
+                MessageBox.Show(string.Join("\n", Result.TrainDetailParse(e.Result)), "系统提示", MessageBoxButton.OK);
             }
         }
 
@@ -116,8 +120,25 @@ namespace Welvovia.WebServices
             textBlock_Other.Visibility = System.Windows.Visibility.Visible;
         }
 
+        //返回时刻表数据的版本
         public void getVersionTime()
-        { }
+        {
+            TrainTimeWS.getVersionTimeCompleted -= new EventHandler<getVersionTimeCompletedEventArgs>(TrainTimeWS_getVersionTimeCompleted);
+            TrainTimeWS.getVersionTimeCompleted += new EventHandler<getVersionTimeCompletedEventArgs>(TrainTimeWS_getVersionTimeCompleted);
+            TrainTimeWS.getVersionTimeAsync();
+        }
+
+        void TrainTimeWS_getVersionTimeCompleted(object sender, getVersionTimeCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                MessageBox.Show("请检查数据连接!", "系统提示", MessageBoxButton.OK);
+            }
+            else
+            {
+                MessageBox.Show(e.Result, "系统提示", MessageBoxButton.OK);
+            }
+        }
         #endregion
     }
 }
